@@ -24,6 +24,8 @@ namespace MBoxToNsfConverter
         int tot = 0;
         string OutputLocation = string.Empty;
         string DFolder = string.Empty;
+        /// <summary>What failed in the current run; the finish shows it instead of the success message.</summary>
+        string ErrorMessage = string.Empty;
         int incrX = 1;
 
         public ConvertForm()
@@ -53,9 +55,10 @@ namespace MBoxToNsfConverter
                     return;
                 }
                 this.lblMess1.Text = string.Empty;
-                // The running count is reset here for each conversion run. incrX is reset for each
-                // file in returnMBoxStringNew instead.
+                // The running count and the failures are reset here for each conversion run. incrX
+                // is reset for each file in returnMBoxStringNew instead.
                 tot = 0;               
+                ErrorMessage = string.Empty;
                 if (this.rdSingle.Checked)
                 {
                     // Conversion runs on a background thread so the form stays responsive. The
@@ -281,13 +284,14 @@ namespace MBoxToNsfConverter
                 {
                     // If the copy throws, a sibling name is tried: "C:\Out\Mail.nsf" becomes
                     // "c:\out\mail_copy.nsf", lowercased because of ToLower. If that also fails,
-                    // dbMail keeps its previous value.
+                    // the run stops with that failure, so that no message goes into an earlier database.
                     try
                     {
                         dbMail = tdb.CreateCopy("", this.OutputLocation.ToLower().Replace(".nsf", "_copy.nsf"), 0);
                     }
                     catch
                     {
+                        throw;
                     }
                 }
                 foreach (string str in arr_Selected_Folders_Updated)
@@ -304,8 +308,10 @@ namespace MBoxToNsfConverter
                 this.m_session = null;
                 this.DisplayMessageDetailsNSF(-1);
             }
-            catch
+            catch (Exception ex)
             {
+                this.ErrorMessage = ex.Message;
+                this.DisplayMessageDetailsNSF(-1);
             }
         }
 
@@ -341,6 +347,8 @@ namespace MBoxToNsfConverter
                             }
                             catch
                             {
+                                // The archive is skipped, so that its messages go into no earlier database.
+                                throw;
                             }
                         }
                         
@@ -349,8 +357,9 @@ namespace MBoxToNsfConverter
                         m_session = null;
                         
                     }
-                    catch
+                    catch (Exception ex)
                     {
+                        this.ErrorMessage += Path.GetFileName(str) + ": " + ex.Message + Environment.NewLine;
                     }
                 }
                 this.DisplayMessageDetailsNSF(-1);
@@ -378,7 +387,7 @@ namespace MBoxToNsfConverter
                     // SB is static and shared by all instances. It is cleared at the start of each
                     // archive so that text from one file never leaks into the next.
                     SB.Clear();
-                    using (FileStream fs = File.Open(MBoxfileName, FileMode.Open))
+                    using (FileStream fs = File.Open(MBoxfileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
                     using (BufferedStream bs = new BufferedStream(fs))
                     using (StreamReader sr = new StreamReader(bs))
                     {
@@ -519,8 +528,16 @@ namespace MBoxToNsfConverter
                     {
                         this.progressBar1.Visible = true;
                         this.progressBar2.Visible = false;
-                        this.lblTotalMails.Text = "NSF File created.";
-                        MessageBox.Show("NSF file(s) successfully created." + Environment.NewLine + "As you are using trial version, so maximum 10 items per file will get processed." + Environment.NewLine + "Click on buy to purchase the full version.");
+                        if (this.ErrorMessage != string.Empty)
+                        {
+                            this.lblTotalMails.Text = "NSF File not created.";
+                            MessageBox.Show("NSF file(s) could not be created." + Environment.NewLine + this.ErrorMessage);
+                        }
+                        else
+                        {
+                            this.lblTotalMails.Text = "NSF File created.";
+                            MessageBox.Show("NSF file(s) successfully created." + Environment.NewLine + "As you are using trial version, so maximum 10 items per file will get processed." + Environment.NewLine + "Click on buy to purchase the full version.");
+                        }
                         this.btnConvertNow.Enabled = true;
                     }
                         

@@ -113,12 +113,14 @@ public class ConvertFormTests : IDisposable
     {
         string output = Path.Combine(dir, "out.nsf");
         string[] archives = { Archive("inbox.mbox", HtmlMessage, PlainMessage("Re: Hello")), Archive("sent.mbox", PlainMessage("Sent note")) };
-        ExportScreen.Run(archives, s =>
-        {
-            s.Get<RadioButton>("rdSingle").PerformClick();
-            s.Browse(output);
-            s.Convert();
-        });
+        // Another program holds sent.mbox open for writing.
+        using (File.Open(archives[1], FileMode.Open, FileAccess.ReadWrite, FileShare.ReadWrite))
+            ExportScreen.Run(archives, s =>
+            {
+                s.Get<RadioButton>("rdSingle").PerformClick();
+                s.Browse(output);
+                s.Convert();
+            });
         Assert.Equal(new[] { "Hello", "Re: Hello" }, Folder(output, "inbox.mbox"));
         Assert.Equal(new[] { "Sent note" }, Folder(output, "sent.mbox"));
         XElement[] documents = XElement.Load(output).Elements("document").ToArray();
@@ -141,8 +143,8 @@ public class ConvertFormTests : IDisposable
     public void MultipleMode_WritesOneDatabasePerArchive_AndACopyNameOnAClash()
     {
         string output = Directory.CreateDirectory(Path.Combine(dir, "out")).FullName;
-        string[] archives = { Archive("inbox.mbox", HtmlMessage, PlainMessage("Re: Hello")), Archive("sent.mbox", PlainMessage("Sent note")), Archive("old/inbox.mbox", PlainMessage("Old note")) };
-        ExportScreen.Run(archives, s =>
+        string[] archives = { Archive("inbox.mbox", HtmlMessage, PlainMessage("Re: Hello")), Archive("sent.mbox", PlainMessage("Sent note")), Archive("old/inbox.mbox", PlainMessage("Old note")), Archive("new/inbox.mbox", PlainMessage("New note")) };
+        ExportScreen screen = ExportScreen.Run(archives, s =>
         {
             s.Browse(output);
             s.Convert();
@@ -150,6 +152,7 @@ public class ConvertFormTests : IDisposable
         Assert.Equal(new[] { "Hello", "Re: Hello" }, Folder(Path.Combine(output, "inbox.nsf"), "inbox.mbox"));
         Assert.Equal(new[] { "Sent note" }, Folder(Path.Combine(output, "sent.nsf"), "sent.mbox"));
         Assert.Equal(new[] { "Old note" }, Folder(Path.Combine(output, "inbox_copy.nsf"), "inbox.mbox"));
+        Assert.StartsWith("NSF file(s) could not be created." + Environment.NewLine + "inbox.mbox: ", screen.Messages.Single());
     }
 
     [Fact]
@@ -157,14 +160,18 @@ public class ConvertFormTests : IDisposable
     {
         string output = Path.Combine(dir, "out.nsf");
         File.WriteAllText(output, "kept");
-        ExportScreen.Run(new[] { Archive("inbox.mbox", PlainMessage("Note")) }, s =>
+        ExportScreen screen = ExportScreen.Run(new[] { Archive("inbox.mbox", PlainMessage("Note")) }, s =>
         {
             s.Get<RadioButton>("rdSingle").PerformClick();
             s.Browse(output);
             s.Convert();
+            // Both names are taken now: the second run stops and says so.
+            s.Convert();
+            Assert.True(s.Get<Button>("btnConvertNow").Enabled);
         });
         Assert.Equal("kept", File.ReadAllText(output));
         Assert.Equal(new[] { "Note" }, Folder(Path.Combine(dir, "out_copy.nsf"), "inbox.mbox"));
+        Assert.StartsWith("NSF file(s) could not be created.", screen.Messages.Last());
     }
 
     [Fact]
