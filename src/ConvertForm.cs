@@ -56,7 +56,7 @@ namespace MBoxToNsfConverter
                 }
                 this.lblMess1.Text = string.Empty;
                 // The running count and the failures are reset here for each conversion run. incrX
-                // is reset for each file in returnMBoxStringNew instead.
+                // is reset for each file in SaveMBoxIntoNSF instead.
                 tot = 0;               
                 ErrorMessage = string.Empty;
                 if (this.rdSingle.Checked)
@@ -64,13 +64,13 @@ namespace MBoxToNsfConverter
                     // Conversion runs on a background thread so the form stays responsive. The
                     // convert button is disabled by the start update until the finish update
                     // re-enables it.
-                    Thread Dire_thread1 = new Thread(new ThreadStart(Create_NSF_From_MBox_Single));
-                    Dire_thread1.Start();
+                    Thread conversionThread = new Thread(new ThreadStart(Create_NSF_From_MBox_Single));
+                    conversionThread.Start();
                 }
                 else
                 {
-                    Thread Dire_thread1 = new Thread(new ThreadStart(Create_NSF_From_MBox_Multiple));
-                    Dire_thread1.Start();
+                    Thread conversionThread = new Thread(new ThreadStart(Create_NSF_From_MBox_Multiple));
+                    conversionThread.Start();
                 }
             }
             catch
@@ -78,7 +78,7 @@ namespace MBoxToNsfConverter
             }
         }
 
-        public void myButton_Click(object sender, System.EventArgs e)
+        public void browseButton_Click(object sender, System.EventArgs e)
         {
             try
             {
@@ -218,17 +218,17 @@ namespace MBoxToNsfConverter
                 {
 
                     NotesRichTextItem rti = doc.CreateRichTextItem("Attachment");
-                    string TempLaoction = System.IO.Path.GetTempPath() + "tempAttachments_to_be_deleted\\";
-                    if (!Directory.Exists(TempLaoction)) Directory.CreateDirectory(TempLaoction);
+                    string TempLocation = System.IO.Path.GetTempPath() + "tempAttachments_to_be_deleted\\";
+                    if (!Directory.Exists(TempLocation)) Directory.CreateDirectory(TempLocation);
                     foreach (MapiAttachment att in msg.Attachments)
                     {
                         try
                         {                            
-                            string savelocationAtt = TempLaoction + Path.GetFileName(att.LongFileName);
+                            string savelocationAtt = TempLocation + Path.GetFileName(att.LongFileName);
                             // Only the file-name part of the attachment name is kept. Any
                             // attachment whose saved path would still resolve outside the temp
                             // folder is skipped.
-                            if (!Path.GetFullPath(savelocationAtt).StartsWith(Path.GetFullPath(TempLaoction), StringComparison.OrdinalIgnoreCase))
+                            if (!Path.GetFullPath(savelocationAtt).StartsWith(Path.GetFullPath(TempLocation), StringComparison.OrdinalIgnoreCase))
                                 continue;
                             att.Save(savelocationAtt);
                             arrtemp.Add(savelocationAtt);
@@ -299,7 +299,7 @@ namespace MBoxToNsfConverter
                     try
                     {
                         this.DisplayMessageDetailsMBOX("Processing..." + Path.GetFileName(str));
-                        this.returnMBoxStringNew(str);
+                        this.SaveMBoxIntoNSF(str);
                     }
                     catch
                     {
@@ -353,7 +353,7 @@ namespace MBoxToNsfConverter
                         }
                         
                         this.DisplayMessageDetailsMBOX("Processing..." + Path.GetFileName(str));
-                        this.returnMBoxStringNew(str);
+                        this.SaveMBoxIntoNSF(str);
                         m_session = null;
                         
                     }
@@ -369,7 +369,7 @@ namespace MBoxToNsfConverter
             }
         }
 
-        public void returnMBoxStringNew(string MBoxfileName)
+        public void SaveMBoxIntoNSF(string MBoxfileName)
         {
             try
             {
