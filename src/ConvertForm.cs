@@ -154,11 +154,10 @@ namespace MBoxToNsfConverter
             try
             {
                 NotesDocument doc = dbMail.CreateDocument();
-                MapiMessage msg = null;
                 // The EML is converted to a MapiMessage to get BodyHtml, the DisplayTo/Cc/Bcc
                 // strings, SenderEmailAddress and the attachments.
                 MailMessage message = MailMessage.Load(EMLPath, new EmlLoadOptions());
-                msg = MapiMessage.FromMailMessage(message);
+                MapiMessage msg = MapiMessage.FromMailMessage(message);
                 NotesStream notesStreamHTML = m_session.CreateStream();
                 try
                 {
@@ -232,7 +231,7 @@ namespace MBoxToNsfConverter
                                 continue;
                             att.Save(savelocationAtt);
                             arrtemp.Add(savelocationAtt);
-                            NotesEmbeddedObject eo = rti.EmbedObject(EMBED_TYPE.EMBED_ATTACHMENT, "", savelocationAtt, "Attachment");
+                            rti.EmbedObject(EMBED_TYPE.EMBED_ATTACHMENT, "", savelocationAtt, "Attachment");
                         }
                         catch
                         {
@@ -285,14 +284,7 @@ namespace MBoxToNsfConverter
                     // If the copy throws, a sibling name is tried: "C:\Out\Mail.nsf" becomes
                     // "c:\out\mail_copy.nsf", lowercased because of ToLower. If that also fails,
                     // the run stops with that failure, so that no message goes into an earlier database.
-                    try
-                    {
-                        dbMail = tdb.CreateCopy("", this.OutputLocation.ToLower().Replace(".nsf", "_copy.nsf"), 0);
-                    }
-                    catch
-                    {
-                        throw;
-                    }
+                    dbMail = tdb.CreateCopy("", this.OutputLocation.ToLower().Replace(".nsf", "_copy.nsf"), 0);
                 }
                 foreach (string str in arr_Selected_Folders_Updated)
                 {
@@ -341,15 +333,8 @@ namespace MBoxToNsfConverter
                         }
                         catch
                         {
-                            try
-                            {
-                                dbMail = tdb.CreateCopy("", filepath.Replace(".nsf", "_copy.nsf"), 0);
-                            }
-                            catch
-                            {
-                                // The archive is skipped, so that its messages go into no earlier database.
-                                throw;
-                            }
+                            // If this also fails, the archive is skipped, so that its messages go into no earlier database.
+                            dbMail = tdb.CreateCopy("", filepath.Replace(".nsf", "_copy.nsf"), 0);
                         }
                         
                         this.DisplayMessageDetailsMBOX("Processing..." + Path.GetFileName(str));
@@ -398,7 +383,7 @@ namespace MBoxToNsfConverter
                             // A line beginning with "From " starts a new message. The text
                             // gathered so far is queued as the previous message, and the separator
                             // line itself becomes the first line of the next message's text.
-                            if (line.ToString().StartsWith("From "))
+                            if (line.StartsWith("From "))
                             {
                                 // On the first separator SB is still empty, so nothing is queued.
                                 // Text before the first "From " line joins the first message.
