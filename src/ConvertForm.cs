@@ -333,7 +333,8 @@ namespace MBoxToNsfConverter
                         }
                         catch
                         {
-                            // If this also fails, the archive is skipped, so that its messages go into no earlier database.
+                            // If this also fails, the archive is skipped, so that its messages go
+                            // into no earlier database.
                             dbMail = tdb.CreateCopy("", filepath.Replace(".nsf", "_copy.nsf"), 0);
                         }
                         
